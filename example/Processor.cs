@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Crestron.Logos.SplusObjects;
+using UserModule_BLUOS_MEDIA_PLAYER_V1_1_0;
 using UserModule_HELPER_CHECKLIST;
 
 namespace Example
@@ -103,8 +104,10 @@ namespace Example
             {
                 case "checklist":
                     return new UserModuleClass_HELPER_CHECKLIST("checklist", "1", CrestronStringEncoding.eEncodingASCII);
+                case "player":
+                    return new UserModuleClass_BLUOS_MEDIA_PLAYER_V1_1_0("player", "1", CrestronStringEncoding.eEncodingASCII);
                 default:
-                    throw new ArgumentException("no module " + kind + "; use checklist");
+                    throw new ArgumentException("no module " + kind + "; use checklist or player");
             }
         }
 

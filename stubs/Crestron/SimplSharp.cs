@@ -1,5 +1,6 @@
 // Stand-in for the Crestron processor's SIMPL# runtime (Crestron.SimplSharp): only the members that the modules and
 // the library call, over System.Threading and the console.
+using System;
 using System.Threading;
 
 namespace Crestron.SimplSharp
@@ -21,6 +22,34 @@ namespace Crestron.SimplSharp
         public override string ToString()
         {
             return text;
+        }
+    }
+
+    public static class CrestronConsole
+    {
+        /// <summary>
+        /// Writes a line to the processor's console, here standard output.
+        /// </summary>
+        public static void PrintLine(string message, params object[] args)
+        {
+            Console.WriteLine(args.Length == 0 ? message : string.Format(message, args));
+        }
+    }
+
+    public static class CrestronEthernetHelper
+    {
+        public enum EthernetParameter
+        {
+            GET_CURRENT_IP_ADDRESS,
+            GET_CURRENT_IP_MASK
+        }
+
+        /// <summary>
+        /// The stand-in processor's adapters are all this machine's loopback, 127.0.0.1 with mask 255.0.0.0.
+        /// </summary>
+        public static string GetEthernetParameter(EthernetParameter parameter, short adapter)
+        {
+            return parameter == EthernetParameter.GET_CURRENT_IP_ADDRESS ? "127.0.0.1" : "255.0.0.0";
         }
     }
 
