@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using Crestron.Logos.SplusObjects;
 using UserModule_BLUOS_MEDIA_PLAYER_V1_1_0;
+using UserModule_BLUOS_PLAYER_GROUPING_V1_1_0;
 using UserModule_HELPER_CHECKLIST;
 
 namespace Example
@@ -106,8 +107,10 @@ namespace Example
                     return new UserModuleClass_HELPER_CHECKLIST("checklist", "1", CrestronStringEncoding.eEncodingASCII);
                 case "player":
                     return new UserModuleClass_BLUOS_MEDIA_PLAYER_V1_1_0("player", "1", CrestronStringEncoding.eEncodingASCII);
+                case "grouping":
+                    return new UserModuleClass_BLUOS_PLAYER_GROUPING_V1_1_0("grouping", "1", CrestronStringEncoding.eEncodingASCII);
                 default:
-                    throw new ArgumentException("no module " + kind + "; use checklist or player");
+                    throw new ArgumentException("no module " + kind + "; use checklist, player or grouping");
             }
         }
 

@@ -12,7 +12,7 @@ namespace Example
         {
             if (args.Length == 0)
             {
-                Console.Error.WriteLine("usage: example checklist|player [NAME=VALUE ...]");
+                Console.Error.WriteLine("usage: example checklist|player|grouping [NAME=VALUE ...]");
                 return 2;
             }
             Processor processor;

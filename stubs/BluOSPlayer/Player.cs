@@ -1,6 +1,8 @@
 // Stand-in for one BluOS player device: keeps its state, which its HTTP commands change and its /Status and
-// /SyncStatus replies are made from.
+// /SyncStatus replies are made from. A grouped slave plays what its master plays.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.Xml.Linq;
@@ -18,9 +20,13 @@ namespace BluOSPlayer
         private int preset;
         private double heldSecs;
         private DateTime startedAt;
+        private Player master;
+        private readonly List<Player> slaves = new List<Player>();
+        private readonly IList<Player> all;
 
-        public Player(string name, int port, bool fixedVolume)
+        public Player(string name, int port, bool fixedVolume, IList<Player> all)
         {
+            this.all = all;
             Name = name;
             Port = port;
             if (fixedVolume)
@@ -49,8 +55,17 @@ namespace BluOSPlayer
                 case "/Status":
                     return Status();
                 case "/SyncStatus":
-                    return new XElement("SyncStatus", new XAttribute("name", Name), new XAttribute("model", "Stand-in"),
-                        new XAttribute("icon", "/images/players/" + Name + ".png"));
+                    return SyncStatus();
+                case "/AddSlave":
+                case "/RemoveSlave":
+                    Player slave = all.FirstOrDefault(p => p.Port.ToString() == query["port"] && query["slave"] == "127.0.0.1");
+                    if (slave != null && slave != this)
+                    {
+                        slave.master?.slaves.Remove(slave);
+                        slave.master = path == "/AddSlave" ? this : null;
+                        slave.master?.slaves.Add(slave);
+                    }
+                    return SyncStatus();
                 case "/Play":
                     if (!Playing)
                     {
@@ -73,6 +88,10 @@ namespace BluOSPlayer
                     break;
                 case "/Volume":
                     SetVolume(query);
+                    if (query["tell_slaves"] == "1")
+                    {
+                        slaves.ForEach(slave => slave.SetVolume(query));
+                    }
                     break;
                 case "/Repeat":
                     repeat = Number(query["state"], repeat);
@@ -115,20 +134,40 @@ namespace BluOSPlayer
             }
         }
 
+        private XElement SyncStatus()
+        {
+            XElement sync = new XElement("SyncStatus", new XAttribute("name", Name), new XAttribute("model", "Stand-in"),
+                new XAttribute("icon", "/images/players/" + Name + ".png"));
+            Player leader = master ?? this;
+            if (leader.slaves.Count > 0)
+            {
+                sync.Add(new XAttribute("group", string.Join("+", new[] { leader }.Concat(leader.slaves).Select(p => p.Name))));
+            }
+            if (master != null)
+            {
+                sync.Add(new XElement("master", new XAttribute("port", master.Port), "127.0.0.1"));
+            }
+            sync.Add(slaves.Select(p => new XElement("slave", new XAttribute("id", "127.0.0.1"), new XAttribute("port", p.Port))));
+            return sync;
+        }
+
         private XElement Status()
         {
-            XElement status = new XElement("status",
-                new XElement("state", state),
+            // A slave's playback is its master's. Half a decibel a volume step, 0 dB at the top.
+            Player source = master ?? this;
+            return source.Playback(new XElement("status",
                 new XElement("volume", volume),
                 new XElement("mute", mute),
+                volume >= 0 ? new XElement("db", ((volume - 100) / 2.0).ToString(CultureInfo.InvariantCulture)) : null));
+        }
+
+        private XElement Playback(XElement status)
+        {
+            status.Add(
+                new XElement("state", state),
                 new XElement("repeat", repeat),
                 new XElement("shuffle", shuffle),
                 new XElement("secs", (int)(preset > 0 ? Secs : Math.Min(Secs, Length))));
-            if (volume >= 0)
-            {
-                // Half a decibel a volume step, 0 dB at the top.
-                status.Add(new XElement("db", ((volume - 100) / 2.0).ToString(CultureInfo.InvariantCulture)));
-            }
             if (preset > 0)
             {
                 status.Add(new XElement("title1", "Preset " + preset), new XElement("title2", Name + " radio"),

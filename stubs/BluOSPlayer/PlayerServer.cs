@@ -33,7 +33,7 @@ namespace BluOSPlayer
             foreach (string spec in names)
             {
                 bool fixedVolume = spec.EndsWith(":fixed");
-                Player player = new Player(fixedVolume ? spec.Substring(0, spec.Length - 6) : spec, 11000 + 10 * players.Count, fixedVolume);
+                Player player = new Player(fixedVolume ? spec.Substring(0, spec.Length - 6) : spec, 11000 + 10 * players.Count, fixedVolume, players);
                 HttpListener listener = new HttpListener();
                 listener.Prefixes.Add("http://127.0.0.1:" + player.Port + "/");
                 listener.Start();
