@@ -25,7 +25,6 @@ namespace Ultamation.SimplSharp.BluOS
         private readonly CrpcBridge crpc;
         private string language = "";
         private PlayerConnection player;
-        private Timer poll;
         private bool debug;
         private bool fresh;
 
@@ -79,14 +78,13 @@ namespace Ultamation.SimplSharp.BluOS
             PlayerConnection target = new PlayerConnection(nameOrIp.ToString(), zone, adapter) { Debug = debug };
             lock (sync)
             {
-                poll?.Dispose();
                 player = target;
                 fresh = true;
                 language = lang.ToString();
                 crpc.Listen(port, adapter);
             }
             Refresh(target, true);
-            poll = new Timer(state => Refresh(target, false), null, 1000, 1000);
+            new Thread(() => Poll(target)) { IsBackground = true }.Start();
         }
 
         public void Debug(ushort state)
@@ -250,6 +248,18 @@ namespace Ultamation.SimplSharp.BluOS
             {
                 target.Get(pathAndQuery);
                 Refresh(target, true);
+            }
+        }
+
+        /// <summary>
+        /// Reads the player's status every second until another Initialise replaces it.
+        /// </summary>
+        private void Poll(PlayerConnection target)
+        {
+            while (target == player)
+            {
+                Thread.Sleep(1000);
+                Refresh(target, false);
             }
         }
 

@@ -18,7 +18,6 @@ namespace Ultamation.SimplSharp.BluOS
         private readonly object sync = new object();
         private readonly bool[] selected = new bool[32];
         private PlayerConnection master;
-        private Timer poll;
         private List<string> slaves = new List<string>();
         private string seen;
 
@@ -40,12 +39,18 @@ namespace Ultamation.SimplSharp.BluOS
             PlayerConnection target = new PlayerConnection(nameOrIp.ToString(), zone, 0);
             lock (sync)
             {
-                poll?.Dispose();
                 master = target;
                 seen = null;
             }
             Refresh(target);
-            poll = new Timer(state => Refresh(target), null, 1000, 1000);
+            new Thread(() =>
+            {
+                while (target == master)
+                {
+                    Thread.Sleep(1000);
+                    Refresh(target);
+                }
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading.Tasks;
+using System.Threading;
 using System.Xml.Linq;
 
 namespace BluOSPlayer
@@ -40,13 +40,13 @@ namespace BluOSPlayer
                 players.Add(player);
                 listeners.Add(listener);
                 this.log.WriteLine("{0} listens on 127.0.0.1:{1}", player.Name, player.Port);
-                Task.Run(() => Serve(listener, player));
+                new Thread(() => Serve(listener, player)) { IsBackground = true }.Start();
             }
             lsdp.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             lsdp.Client.Bind(new IPEndPoint(IPAddress.Any, Broadcast.Port));
             lsdp.EnableBroadcast = true;
             Announce();
-            Task.Run(AnswerQueries);
+            new Thread(AnswerQueries) { IsBackground = true }.Start();
         }
 
         public void Dispose()
@@ -58,14 +58,15 @@ namespace BluOSPlayer
             }
         }
 
-        private async Task AnswerQueries()
+        private void AnswerQueries()
         {
             while (true)
             {
                 byte[] packet;
                 try
                 {
-                    packet = (await lsdp.ReceiveAsync()).Buffer;
+                    IPEndPoint from = null;
+                    packet = lsdp.Receive(ref from);
                 }
                 catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
                 {
@@ -117,14 +118,14 @@ namespace BluOSPlayer
             }
         }
 
-        private async Task Serve(HttpListener listener, Player player)
+        private void Serve(HttpListener listener, Player player)
         {
             while (listener.IsListening)
             {
                 HttpListenerContext context;
                 try
                 {
-                    context = await listener.GetContextAsync();
+                    context = listener.GetContext();
                 }
                 catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
                 {
