@@ -81,10 +81,10 @@ namespace Ultamation.SimplSharp.BluOS
                 player = target;
                 fresh = true;
                 language = lang.ToString();
-                crpc.Listen(port, adapter);
             }
             Refresh(target, true);
             new Thread(() => Poll(target)) { IsBackground = true }.Start();
+            crpc.Listen(port, adapter);
         }
 
         public void Debug(ushort state)
