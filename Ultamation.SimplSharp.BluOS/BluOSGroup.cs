@@ -63,8 +63,8 @@ namespace Ultamation.SimplSharp.BluOS
             {
                 return 0;
             }
-            string player = players[index].Address + ":" + players[index].Port;
-            return (ushort)(player == master.Address + ":" + master.Port || slaves.Contains(player) ? 1 : 0);
+            string player = players[index].Endpoint;
+            return (ushort)(player == master.Endpoint || slaves.Contains(player) ? 1 : 0);
         }
 
         public void AddPlayer(ushort index)
@@ -96,17 +96,9 @@ namespace Ultamation.SimplSharp.BluOS
             Refresh(target);
             List<DiscoveredPlayer> players = Discovery.List();
             List<string> wanted = Enumerable.Range(0, players.Count).Where(i => i < selected.Length && selected[i])
-                .Select(i => players[i].Address + ":" + players[i].Port)
-                .Where(player => player != target.Address + ":" + target.Port).ToList();
-            foreach (string player in wanted.Except(slaves))
-            {
-                target.Get("/AddSlave?" + SlaveQuery(player));
-            }
-            foreach (string player in slaves.Except(wanted))
-            {
-                target.Get("/RemoveSlave?" + SlaveQuery(player));
-            }
-            Refresh(target);
+                .Select(i => players[i].Endpoint).Where(player => player != target.Endpoint).ToList();
+            Command(wanted.Except(slaves).Select(player => "/AddSlave?" + SlaveQuery(player))
+                .Concat(slaves.Except(wanted).Select(player => "/RemoveSlave?" + SlaveQuery(player))).ToArray());
         }
 
         public void DissolveGroup()
@@ -182,7 +174,7 @@ namespace Ultamation.SimplSharp.BluOS
                     return;
                 }
                 List<string> now = status.Elements("slave").Select(slave => (string)slave.Attribute("id") + ":" + (string)slave.Attribute("port")).ToList();
-                string state = status.ToString() + string.Join(",", Discovery.List().Select(p => p.Address + ":" + p.Port));
+                string state = status.ToString() + string.Join(",", Discovery.List().Select(p => p.Endpoint));
                 if (state == seen)
                 {
                     return;

@@ -21,6 +21,8 @@ namespace Ultamation.SimplSharp.BluOS
         public int Port { get; set; }
 
         public string Model { get; set; }
+
+        public string Endpoint => Address + ":" + Port;
     }
 
     /// <summary>
@@ -162,7 +164,7 @@ namespace Ultamation.SimplSharp.BluOS
         {
             lock (Players)
             {
-                Players.RemoveAll(p => p.Address == player.Address && p.Port == player.Port);
+                Players.RemoveAll(p => p.Endpoint == player.Endpoint);
                 Players.Add(player);
                 Players.Sort((a, b) => string.Compare(a.Name, b.Name, StringComparison.OrdinalIgnoreCase));
                 Monitor.PulseAll(Players);

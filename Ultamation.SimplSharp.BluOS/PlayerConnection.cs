@@ -35,6 +35,11 @@ namespace Ultamation.SimplSharp.BluOS
         public int Port { get; private set; }
 
         /// <summary>
+        /// The player's address and port, as address:port.
+        /// </summary>
+        public string Endpoint => Address + ":" + Port;
+
+        /// <summary>
         /// Finds the player: an IP address is the player at that address on its zone's port; a name is looked up in
         /// the discovered players, querying again while it is not found.
         /// </summary>
@@ -70,7 +75,7 @@ namespace Ultamation.SimplSharp.BluOS
             {
                 return null;
             }
-            string url = "http://" + Address + ":" + Port + pathAndQuery;
+            string url = "http://" + Endpoint + pathAndQuery;
             try
             {
                 if (Debug)
@@ -103,7 +108,7 @@ namespace Ultamation.SimplSharp.BluOS
         /// </summary>
         public string AbsoluteUrl(string url)
         {
-            return url != null && url.StartsWith("/") ? "http://" + Address + ":" + Port + url : url ?? "";
+            return url != null && url.StartsWith("/") ? "http://" + Endpoint + url : url ?? "";
         }
     }
 }
