@@ -203,7 +203,14 @@ namespace Ultamation.SimplSharp.BluOS
             CrpcSession session = new CrpcSession(text =>
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(text);
-                stream.Write(bytes, 0, bytes.Length);
+                try
+                {
+                    stream.Write(bytes, 0, bytes.Length);
+                }
+                catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+                {
+                    // The peer is gone: the read below ends the session, and an event sent meanwhile is dropped.
+                }
             }, 65535);
             lock (sessions)
             {
