@@ -220,7 +220,7 @@ namespace Ultamation.SimplSharp.BluOS
             {
                 Decoder decoder = Encoding.UTF8.GetDecoder();
                 byte[] bytes = new byte[4096];
-                char[] chars = new char[4096];
+                char[] chars = new char[Encoding.UTF8.GetMaxCharCount(bytes.Length)];
                 int count;
                 while ((count = stream.Read(bytes, 0, bytes.Length)) > 0)
                 {

@@ -46,6 +46,19 @@ namespace Tests
             return messages;
         }
 
+        /// <summary>
+        /// The name in the reply to a Crpc.Register request with these params, sent on a new connection to the port.
+        /// </summary>
+        private static string RegisteredNameOverTcp(int port, string parameters = "{}")
+        {
+            using (TcpClient connection = new TcpClient("127.0.0.1", port))
+            {
+                byte[] request = Encoding.UTF8.GetBytes(Request(1, "Crpc.Register", parameters));
+                connection.GetStream().Write(request, 0, request.Length);
+                return (string)JObject.Load(new JsonTextReader(new StreamReader(connection.GetStream())))["result"]["name"];
+            }
+        }
+
         private JObject Reply(int id)
         {
             JObject reply = null;
@@ -148,6 +161,16 @@ namespace Tests
                 Assert.Equal("success", (string)JObject.Load(reader)["result"]);
             }
             WaitFor(player, "IS_PLAYING_FB", (ushort)1);
+        }
+
+        [Fact]
+        public void ACharacterSplitBetweenTwoFullTcpReadsIsRead()
+        {
+            Initialise("50012");
+            // The 4-byte character starts 3 bytes before the end of the first 4096-byte read, and a full read follows.
+            int at = Request(1, "Crpc.Register", "{\"note\":\"").Length - 1;
+            string note = new string('x', 4093 - at) + "\U0001F3B5" + new string('y', 4096);
+            Assert.Equal("Kitchen", RegisteredNameOverTcp(50012, "{\"note\":\"" + note + "\"}"));
         }
     }
 }
