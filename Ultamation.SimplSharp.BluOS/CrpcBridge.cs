@@ -130,12 +130,13 @@ namespace Ultamation.SimplSharp.BluOS
             }
             listener?.Stop();
             listener = null;
-            listenPort = port;
+            listenPort = 0;
             if (port != 0)
             {
                 string address = CrestronEthernetHelper.GetEthernetParameter(CrestronEthernetHelper.EthernetParameter.GET_CURRENT_IP_ADDRESS, (short)adapter);
                 listener = new TcpListener(IPAddress.Parse(address), port);
                 listener.Start();
+                listenPort = port;
                 TcpListener accepting = listener;
                 new Thread(() => Accept(accepting)) { IsBackground = true }.Start();
             }

@@ -54,10 +54,11 @@ namespace Ultamation.SimplSharp.BluOS
             {
                 if (socket == null)
                 {
-                    socket = new UdpClient();
-                    socket.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-                    socket.Client.Bind(new IPEndPoint(IPAddress.Any, LsdpPort));
-                    socket.EnableBroadcast = true;
+                    UdpClient bound = new UdpClient();
+                    bound.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                    bound.Client.Bind(new IPEndPoint(IPAddress.Any, LsdpPort));
+                    bound.EnableBroadcast = true;
+                    socket = bound;
                     new Thread(Listen) { IsBackground = true }.Start();
                 }
             }

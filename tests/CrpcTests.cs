@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using Example;
@@ -171,6 +172,18 @@ namespace Tests
             int at = Request(1, "Crpc.Register", "{\"note\":\"").Length - 1;
             string note = new string('x', 4093 - at) + "\U0001F3B5" + new string('y', 4096);
             Assert.Equal("Kitchen", RegisteredNameOverTcp(50012, "{\"note\":\"" + note + "\"}"));
+        }
+
+        [Fact]
+        public void InitialiseAgainListensOnATcpPortThatWasTakenBefore()
+        {
+            TcpListener taken = new TcpListener(IPAddress.Loopback, 50013);
+            taken.Start();
+            Initialise("50013");
+            taken.Stop();
+            player.Set("INITIALISE", "0");
+            player.Set("INITIALISE", "1");
+            Assert.Equal("Kitchen", RegisteredNameOverTcp(50013));
         }
     }
 }
